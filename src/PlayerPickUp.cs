@@ -1,0 +1,45 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerPickUp : MonoBehaviour
+{
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		Debug.Log(other.name);
+		
+		if (other.gameObject.tag == "OilDrum") 
+		{
+			// Adding 100 minus the current value sets the value to exactly 100, e.g. 35 + 65 =
+			// 100.
+			float num = 100 - FirstPersonControl.maxFuel;
+			FirstPersonControl.maxFuel += num;
+			Object.Destroy(other.gameObject);
+		}
+		
+		if (other.gameObject.tag == "AmmoPickup") 
+		{
+			// Ammo has no cap; each pickup adds 10.
+			GameControllerScript.cannonRocket += 10;
+			Object.Destroy(other.gameObject);
+		}
+		
+		if (other.gameObject.tag == "PowerPickup") 
+		{
+			int num2 = 100 - GameControllerScript.maxHealth;
+			GameControllerScript.maxHealth += num2;
+			Object.Destroy(other.gameObject);
+		}
+		
+		// Fence objects become solid; every other touched collider, including non-pickups, is made
+		// a trigger.
+		if (other.gameObject.tag == "Fench") 
+		{
+			other.gameObject.collider.isTrigger = false;
+		} 
+		
+		else 
+		{
+			other.gameObject.collider.isTrigger = true;
+		}
+	}
+}

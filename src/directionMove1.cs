@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum directionMove1
+{
+    forward,
+    reverse,
+    stop
+}
