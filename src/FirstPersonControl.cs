@@ -3,8 +3,8 @@ using UnityEngine;
 public class FirstPersonControl : MonoBehaviour {
 	
 	static public Vector3 defaultpos;	
-	public Joystick moveTouchPad;
-	public Joystick rotateTouchPad;
+	public Joystickforturret moveTouchPad;
+	public Joystickforturret rotateTouchPad;
 	public float rotateSpeed = 45.0f;
 	public float speed = 5.0f;
 	public GameObject smokeL;	

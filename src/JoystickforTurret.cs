@@ -15,7 +15,7 @@ public class Joystickforturret : MonoBehaviour
     /// again.
     /// </summary>
     [NonSerialized]
-    private static Joystick[] joysticks;
+    private static Joystickforturret[] joysticks;
     [NonSerialized]
     private static bool enumeratedJoysticks;
     [NonSerialized]
@@ -35,7 +35,7 @@ public class Joystickforturret : MonoBehaviour
     private float firstDeltaTime = 0.5f;
     private GUITexture gui;
     private Rect defaultRect;
-    private Boundary1 guiBoundary = new Boundary1();
+    private Boundarys guiBoundary = new Boundarys();
     private Vector2 guiTouchOffset;
     private Vector2 guiCenter;
     [NonSerialized]
@@ -159,7 +159,7 @@ public class Joystickforturret : MonoBehaviour
         }
         if (!enumeratedJoysticks)
         {
-            joysticks = FindObjectsOfType(typeof(Joystick)) as Joystick[];
+            joysticks = FindObjectsOfType(typeof(Joystickforturret)) as Joystickforturret[];
             enumeratedJoysticks = true;
         }
         int touchCount = Input.touchCount;
@@ -224,7 +224,7 @@ public class Joystickforturret : MonoBehaviour
                     }
                     int num = 0;
                     // Lets other joysticks drop this finger if they hold it.
-                    Joystick[] array = joysticks;
+                    Joystickforturret[] array = joysticks;
                     int num2 = array.Length;
                     while (num < num2)
                     {

@@ -4,8 +4,8 @@ using UnityEngine;
 [Serializable]
 public class fpsturret : MonoBehaviour
 {
-    public Joystick moveTouchPad;
-    public Joystick rotateTouchPad;
+    public Joystickforturret moveTouchPad;
+    public Joystickforturret rotateTouchPad;
     public GameObject smokeL;
     public GameObject smokeR;
     public GameObject explosion;

@@ -40,7 +40,7 @@ public class pauseDialog : MonoBehaviour
     public virtual void Update()
     {
         print("Pause=" + GameControllerScript.isPause);
-        if (MenuControl.GameSound)
+        if (pausebuttons.GameSound)
             AudioListener.volume = 1f;
         else
             AudioListener.volume = 0f;

@@ -1,0 +1,30 @@
+using UnityEngine;
+using Xunit;
+
+public class TrackerTests : SceneTest
+{
+    static GameObject Enemy(float x, float z, bool marked)
+    {
+        GameObject e = Obj("enemy", "Enemy3", x, 0, z);
+        Add<TextureOnObjects>(e).texture = new Texture2D(16, 16);
+        ((Behaviour)e.GetComponent(typeof(TextureOnObjects))).enabled = marked;
+        return e;
+    }
+
+    [Fact]
+    public void Enemy3TrackerAimsAtAndMarksTheNearest()
+    {
+        GameObject cam = Obj("Main Camera", "MainCamera", 0, 5, -50);
+        GameObject near = Enemy(10, 0, false), mid = Enemy(0, -20, false), far = Enemy(-30, 0, true);
+        var tracker = Add<Enemy3Tracker>(Obj("tracker"));
+        tracker.Camera = Add<Camera>(cam);
+        tracker.closest = far;
+        Engine.Step();
+        Assert.True(((Behaviour)near.GetComponent(typeof(TextureOnObjects))).enabled);
+        Assert.False(((Behaviour)far.GetComponent(typeof(TextureOnObjects))).enabled);
+        Assert.False(((Behaviour)mid.GetComponent(typeof(TextureOnObjects))).enabled);
+        Assert.True(tracker.transform.forward.x > 0);
+        Engine.Step();
+        Assert.Single(Engine.gui);
+    }
+}
