@@ -37,15 +37,16 @@ public class Enemy3Tracker : MonoBehaviour
             }
 
             // Called for each object, so the highlight follows the nearest-so-far and ends on the
-            // nearest. Aiming also runs once per enemy, so n enemies turn up to n times 1.5 rad/s.
+            // nearest.
             setXGO(closest);
-
-            Vector3 tar1 = target.transform.position - transform.position;
-            var step = 1.5f * Time.deltaTime;
-            Vector3 newTar = Vector3.RotateTowards(transform.forward, tar1, step, 0.0F);
-            Debug.DrawRay(transform.position, newTar, Color.red);
-            transform.rotation = Quaternion.LookRotation(newTar);
         }
+
+        // Aims once, at the nearest, turning at most 1.5 rad/s.
+        Vector3 tar1 = target.transform.position - transform.position;
+        var step = 1.5f * Time.deltaTime;
+        Vector3 newTar = Vector3.RotateTowards(transform.forward, tar1, step, 0.0F);
+        Debug.DrawRay(transform.position, newTar, Color.red);
+        transform.rotation = Quaternion.LookRotation(newTar);
     }
 
     public void setXGO(GameObject proposedValue)

@@ -72,6 +72,9 @@ public class FirstPersonControl : MonoBehaviour {
 				isFuelStart = true;
 	        
     	 float	 fordrive = moveSpeed*moveTouchPad.position.y*Time.deltaTime;
+		// Burns 0.01 a frame while driving forward or back, as fpsturret does.
+		if(fordrive!=0)
+			maxFuel-=0.01f;
 	 	 GameObject.Find("Player Tank").transform.Translate(0,0,fordrive);
 	    
     	float forMove = turnSpeed*moveTouchPad.position.x*Time.deltaTime; 

@@ -17,5 +17,6 @@ public class soundeffectsjava : MonoBehaviour
 
     public virtual void MakeSound()
     {
+        audio.PlayOneShot(soundbtnc);
     }
 }

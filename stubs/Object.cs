@@ -128,11 +128,12 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>Calls the named method, public or not, on every script of this object.</summary>
+        /// <summary>Calls the named method, public or not, on every script of this object, if it is active.</summary>
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
-                Engine.Call(script, methodName, value);
+            if (activeInHierarchy)
+                foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
+                    Engine.Call(script, methodName, value);
         }
 
         public static GameObject Find(string name) => Engine.scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy);

@@ -31,4 +31,22 @@ public class ControlTests : SceneTest
         Assert.False(pad.IsFingerDown());
         Assert.Equal(Vector2.zero, pad.position);
     }
+
+    [Fact]
+    public void EmptyFuelEndsTheTankAfterTheGraceTime()
+    {
+        Tank();
+        Hold(At(300, 200));
+        Engine.Step();
+        FirstPersonControl.maxFuel = 0.015f;
+        Hold(At(300, 290));
+        Engine.Step(3);
+        Assert.True(FirstPersonControl.maxFuel <= 0);
+        Engine.Step(60 * 4);
+        Assert.NotNull(GameObject.Find("Player Tank"));
+        Engine.Step(60 * 2);
+        Assert.Null(GameObject.Find("Player Tank"));
+        Assert.NotNull(GameObject.Find("explosion(Clone)"));
+        Assert.True(EnemyBulletCollision.isPlayerDestroyed);
+    }
 }

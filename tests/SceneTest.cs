@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -10,17 +12,17 @@ using Xunit;
 /// the scripts' statics as a fresh start has them, and builds its objects as a scene would.</summary>
 public abstract class SceneTest
 {
+    /// <summary>The scripts' statics as they are before any test runs.</summary>
+    static readonly List<(FieldInfo field, object value)> statics = typeof(GameControllerScript).Assembly.GetTypes()
+        .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t))
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToList();
+
     protected SceneTest()
     {
         Engine.Reset();
-        foreach (Type t in typeof(GameControllerScript).Assembly.GetTypes())
-            if (typeof(MonoBehaviour).IsAssignableFrom(t))
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsLiteral && !f.IsInitOnly)
-                        f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                t.TypeInitializer?.Invoke(null, null);
-            }
+        foreach ((FieldInfo field, object value) in statics)
+            field.SetValue(null, value);
     }
 
     protected static GameObject Obj(string name, string tag = "Untagged", float x = 0, float y = 0, float z = 0)
@@ -59,5 +61,55 @@ public abstract class SceneTest
         gui.pixelInset = inset;
         gui.texture = new Texture2D(64, 64);
         return stick;
+    }
+
+    /// <summary>The HUD's pause dialog script with its panels, textures and style.</summary>
+    protected static pauseDialog Dialog()
+    {
+        var d = Add<pauseDialog>(Obj("HUD"));
+        d.AdPanel = Obj("ad panel");
+        d.pauseButton = Obj("pause button");
+        d.failDialog = Obj("fail dialog");
+        d.joyStickObject = Obj("joystick");
+        d.fireButtonN = Obj("fire button");
+        d.healthbgTexture = d.healthbarTexture = new Texture2D(8, 8);
+        d.ScoreTexture = new Texture2D(8, 8);
+        d.myStyle = new GUIStyle();
+        return d;
+    }
+
+    /// <summary>activeGuiLayers over the dialog's pause button, with the pause dialog and quit box hidden.</summary>
+    protected static activeGuiLayers Layers(pauseDialog d)
+    {
+        var l = Add<activeGuiLayers>(Obj("layers"));
+        l.pausebutton = d.pauseButton;
+        l.pausedialog = Obj("pause dialog");
+        l.quitbox = Obj("quit box");
+        l.pausedialog.active = l.quitbox.active = false;
+        return l;
+    }
+
+    protected static void Press(int buttonCode)
+    {
+        GameObject b = Obj("button");
+        Add<pausebuttons>(b).code = buttonCode;
+        b.SendMessage("OnMouseDown");
+        Engine.Step();
+    }
+
+    /// <summary>"Player Tank" driven by FirstPersonControl with a move touchpad.</summary>
+    protected static FirstPersonControl Tank()
+    {
+        GameObject tank = Obj("Player Tank", "Player");
+        var drive = Add<FirstPersonControl>(tank);
+        drive.smokeL = Obj("smoke L");
+        drive.smokeR = Obj("smoke R");
+        Add<ParticleEmitter>(drive.smokeL);
+        Add<ParticleEmitter>(drive.smokeR);
+        drive.bg = Add<AudioSource>(tank);
+        drive.sound = new AudioClip();
+        drive.explosion = Engine.Prefab(Obj("explosion"));
+        drive.moveTouchPad = Stick(true);
+        return drive;
     }
 }

@@ -12,7 +12,7 @@ public class TrackerTests : SceneTest
     }
 
     [Fact]
-    public void Enemy3TrackerAimsAtAndMarksTheNearest()
+    public void Enemy3TrackerTurnsAtItsCappedRateTowardTheNearestAndMarksIt()
     {
         GameObject cam = Obj("Main Camera", "MainCamera", 0, 5, -50);
         GameObject near = Enemy(10, 0, false), mid = Enemy(0, -20, false), far = Enemy(-30, 0, true);
@@ -24,6 +24,7 @@ public class TrackerTests : SceneTest
         Assert.False(((Behaviour)far.GetComponent(typeof(TextureOnObjects))).enabled);
         Assert.False(((Behaviour)mid.GetComponent(typeof(TextureOnObjects))).enabled);
         Assert.True(tracker.transform.forward.x > 0);
+        Assert.Equal(1.5 / 60 * 180 / System.Math.PI, Angle(tracker.transform.forward, Vector3.forward), 3);
         Engine.Step();
         Assert.Single(Engine.gui);
     }
