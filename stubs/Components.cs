@@ -78,19 +78,10 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute;
-        public bool isPlaying;
 
-        public void Play()
-        {
-            isPlaying = true;
-            Engine.played.Add(clip);
-        }
+        public void Play() => Engine.played.Add(clip);
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            isPlaying = true;
-            Engine.played.Add(clip);
-        }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => Engine.played.Add(clip);
 
         /// <summary>Plays the clip on a new "One shot audio" object at position.</summary>
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)

@@ -201,7 +201,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => prefs[key] = value;
         public static string GetString(string key) => prefs.TryGetValue(key, out object v) && v is string s ? s : "";
         public static void SetInt(string key, int value) => prefs[key] = value;
-        public static int GetInt(string key) => prefs.TryGetValue(key, out object v) && v is int i ? i : 0;
     }
 
     /// <summary>Writes to Player.log in the working folder, not to the console.</summary>

@@ -32,6 +32,19 @@ public abstract class SceneTest
         return g;
     }
 
+    protected static GameObject Prefab(string name) => Engine.Prefab(Obj(name));
+
+    protected static Texture2D Tex() => new Texture2D(8, 8);
+
+    protected static GUISkin Skin() => new GUISkin { customStyles = new[] { new GUIStyle(), new GUIStyle() } };
+
+    protected static GameObject Smoke()
+    {
+        GameObject g = Obj("smoke");
+        Add<ParticleEmitter>(g);
+        return g;
+    }
+
     protected static T Add<T>(GameObject g) where T : Component => (T)g.AddComponent(typeof(T));
 
     protected static Touch At(float x, float y, int finger = 0) =>
@@ -45,6 +58,9 @@ public abstract class SceneTest
     }
 
     protected static void Hit(GameObject target, GameObject by) => target.SendMessage("OnCollisionEnter", new Collision(by));
+
+    /// <summary>Degrees the transform's forward turns from z toward x.</summary>
+    protected static double Heading(Transform t) => Math.Atan2(t.forward.x, t.forward.z) * 180 / Math.PI;
 
     /// <summary>Degrees between two directions.</summary>
     protected static double Angle(Vector3 a, Vector3 b) =>
@@ -72,17 +88,17 @@ public abstract class SceneTest
         d.failDialog = Obj("fail dialog");
         d.joyStickObject = Obj("joystick");
         d.fireButtonN = Obj("fire button");
-        d.healthbgTexture = d.healthbarTexture = new Texture2D(8, 8);
-        d.ScoreTexture = new Texture2D(8, 8);
+        d.healthbgTexture = d.healthbarTexture = Tex();
+        d.ScoreTexture = Tex();
         d.myStyle = new GUIStyle();
         return d;
     }
 
-    /// <summary>activeGuiLayers over the dialog's pause button, with the pause dialog and quit box hidden.</summary>
-    protected static activeGuiLayers Layers(pauseDialog d)
+    /// <summary>activeGuiLayers with its pause button, and the pause dialog and quit box hidden.</summary>
+    protected static activeGuiLayers Layers()
     {
         var l = Add<activeGuiLayers>(Obj("layers"));
-        l.pausebutton = d.pauseButton;
+        l.pausebutton = Obj("pause button");
         l.pausedialog = Obj("pause dialog");
         l.quitbox = Obj("quit box");
         l.pausedialog.active = l.quitbox.active = false;
@@ -102,13 +118,11 @@ public abstract class SceneTest
     {
         GameObject tank = Obj("Player Tank", "Player");
         var drive = Add<FirstPersonControl>(tank);
-        drive.smokeL = Obj("smoke L");
-        drive.smokeR = Obj("smoke R");
-        Add<ParticleEmitter>(drive.smokeL);
-        Add<ParticleEmitter>(drive.smokeR);
+        drive.smokeL = Smoke();
+        drive.smokeR = Smoke();
         drive.bg = Add<AudioSource>(tank);
         drive.sound = new AudioClip();
-        drive.explosion = Engine.Prefab(Obj("explosion"));
+        drive.explosion = Prefab("explosion");
         drive.moveTouchPad = Stick(true);
         return drive;
     }

@@ -28,4 +28,16 @@ public class TrackerTests : SceneTest
         Engine.Step();
         Assert.Single(Engine.gui);
     }
+
+    [Fact]
+    public void Enemy7TrackerAndLookattankTurnAtTheirCappedRates()
+    {
+        Obj("enemy 7", "Enemy7", 10, 0, 0);
+        Obj("Main_Turre", "Untagged", -10, 0, 0);
+        var tracker = Add<Enemy7Tracker>(Obj("tracker 7"));
+        var looker = Add<lookattank>(Obj("looker"));
+        Engine.Step();
+        Assert.Equal(1.3 / 60 * 180 / System.Math.PI, Heading(tracker.transform), 3);
+        Assert.Equal(-1.5 / 60 * 180 / System.Math.PI, Heading(looker.transform), 3);
+    }
 }
