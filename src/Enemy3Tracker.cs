@@ -17,8 +17,7 @@ public class Enemy3Tracker : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // target starts each frame as last frame's closest, so closest must be set before the
-        // first Update, because setXGO dereferences target.
+        // target starts each frame as last frame's closest, which may be unset or destroyed.
         target = closest;
         GameObject[] gos;
         gos = GameObject.FindGameObjectsWithTag("Enemy3");
@@ -41,6 +40,8 @@ public class Enemy3Tracker : MonoBehaviour
             setXGO(closest);
         }
 
+        if (target == null)
+            return;
         // Aims once, at the nearest, turning at most 1.5 rad/s.
         Vector3 tar1 = target.transform.position - transform.position;
         var step = 1.5f * Time.deltaTime;
@@ -53,7 +54,8 @@ public class Enemy3Tracker : MonoBehaviour
     {
         if (proposedValue != target)
         {
-            ((Behaviour)target.GetComponent(typeof(TextureOnObjects))).enabled = false;
+            if (target != null)
+                ((Behaviour)target.GetComponent(typeof(TextureOnObjects))).enabled = false;
             target = proposedValue;
             ((Behaviour)target.GetComponent(typeof(TextureOnObjects))).enabled = true;
         }

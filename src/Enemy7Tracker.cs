@@ -22,8 +22,8 @@ public class Enemy7Tracker : MonoBehaviour
     {
         target = closest;
         GameObject[] gos;
-        // If no Enemy7 exists, the loop is skipped and target keeps the last closest. That value
-        // must not be null, since the aim below dereferences it.
+        // If no Enemy7 exists, the loop is skipped and target keeps the last closest, which may be
+        // unset or destroyed; then there is nothing to aim at.
         gos = GameObject.FindGameObjectsWithTag("Enemy7");
         float distance = Mathf.Infinity;
         Vector3 position = transform.position;
@@ -42,6 +42,8 @@ public class Enemy7Tracker : MonoBehaviour
             target = closest;
         }
 
+        if (target == null)
+            return;
         Vector3 tar1 = target.transform.position - transform.position;
         // Turns at most 1.3 radians per second, about 0.022 per frame at 60 fps. A zero magnitude
         // delta keeps the ray at unit length.

@@ -68,7 +68,6 @@ public class EnemyBulletCollision : MonoBehaviour
     {
         playerPower = 0x64;
         countBulletCollision = 0;
-        isPlayerDestroyed = false;
         h_count = 0;
         PlayerPrefs.SetInt("pref_Tank_Health", 0);
     }

@@ -29,8 +29,6 @@ public class EnemyBulletCollisionlevel2 : MonoBehaviour
     {
         playerPower = 0x64;
         countBulletCollision = 0;
-        // Clears the shared flag, so a new shell reopens hits after the player was destroyed.
-        EnemyBulletCollision.isPlayerDestroyed = false;
     }
 
     public virtual void OnCollisionEnter(Collision other)

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Holds the game state read across the scripts. Static, so it outlives scene loads; pauseDialog
-/// resets health and kills when a level starts.
+/// resets health, kills and EnemyBulletCollision.isPlayerDestroyed when a level starts.
 /// </summary>
 [Serializable]
 public class GameControllerScript : MonoBehaviour

@@ -25,12 +25,12 @@ public class HealthBarScript : MonoBehaviour {
 	public Texture joystik_direction;
 
 	public HealthBarScript () {
-		SW = Screen.width;
-		SH = Screen.height;
 	}
 
 	// Use this for initialization
 	void Start () {
+		SW = Screen.width;
+		SH = Screen.height;
 		startTime = 10.0f;
 		
 		clockFGMaxWidth = clockFG.width;

@@ -47,8 +47,8 @@ public class HealthBarScript1 : MonoBehaviour
 		}
 
 		if (GunScript.isDroneActive != true) {
-			GUI.DrawTexture(new Rect(btnHealthX + btnHealthX*2, btnHealthY + btnHealthY*1.6f, fillWidth, btnHealthHeight - btnHealthHeight * 1.6f) , clockFG);
 			GUI.DrawTexture(new Rect(btnHealthX, btnHealthY, btnHealthWidth , btnHealthHeight) , clockBG);
+			GUI.DrawTexture(new Rect(btnHealthX + btnHealthX*2, btnHealthY + btnHealthY*1.6f, fillWidth, btnHealthHeight - btnHealthHeight * 1.6f) , clockFG);
 		}
 
 	}

@@ -46,6 +46,8 @@ public class LauncherEnemy : MonoBehaviour
 		if (Vector3.Distance(this.model.position, this.player.position) > (this.attackDist)) 
 		{
 			this.model.animation[this.attackAnim.name].layer = -1;
+			this.CancelInvoke("Anim");
+			this.isAttackAnimationStart = false;
 			print("lower");
 		} 
 		
@@ -71,7 +73,7 @@ public class LauncherEnemy : MonoBehaviour
 		print("m3");
 		
 		// The guard makes InvokeRepeating start once; Anim then repeats every 4 seconds after a
-		// 0.3 second delay, even after the player leaves range.
+		// 0.3 second delay, until the player leaves range.
 		if (!this.isAttackAnimationStart) 
 		{
 			this.InvokeRepeating("Anim", 0.3f, 4);

@@ -30,14 +30,14 @@ public class PlayerPickUp : MonoBehaviour
 			Object.Destroy(other.gameObject);
 		}
 		
-		// Fence objects become solid; every other touched collider, including non-pickups, is made
-		// a trigger.
+		// Fence objects become solid; pickups are made triggers, and other colliders are left as
+		// they are.
 		if (other.gameObject.tag == "Fench") 
 		{
 			other.gameObject.collider.isTrigger = false;
 		} 
 		
-		else 
+		else if (other.gameObject.tag == "OilDrum" || other.gameObject.tag == "AmmoPickup" || other.gameObject.tag == "PowerPickup") 
 		{
 			other.gameObject.collider.isTrigger = true;
 		}

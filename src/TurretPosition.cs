@@ -15,10 +15,10 @@ public class TurretPosition : MonoBehaviour
 	private Texture texFire;
 	private Rect rectFire;
 	/// <summary>
-	/// Screen size is captured at construction, so a later resolution change is not reflected.
+	/// Screen size is captured at Start, so a later resolution change is not reflected.
 	/// </summary>
-	private float SW = Screen.width;
-	private float SH = Screen.height;
+	private float SW;
+	private float SH;
 	private bool istexFire = true;
 	private int btnpauseX = 0;
 	private int btnpauseY = 0;
@@ -29,6 +29,8 @@ public class TurretPosition : MonoBehaviour
 	
 	public virtual void Start()
 	{
+		this.SW = Screen.width;
+		this.SH = Screen.height;
 		this.LoadMyResources();
 		// The hit area's y is 0.1·SH from the bottom in touch coordinates, which matches the
 		// button drawn at 0.7·SH from the top in GUI coordinates, since GUI y grows downward.
@@ -55,8 +57,8 @@ public class TurretPosition : MonoBehaviour
 			{
 				for (int i = 0; i < Input.touchCount; i++) 
 				{
-					// Each touch overwrites istexFire, so the last touch decides whether the
-					// pressed texture is shown.
+					// A touch on the button ends the loop, so a later touch elsewhere does not
+					// clear the pressed texture.
 					if (this.rectFire.Contains(Input.GetTouch(i).position) && Input.touchCount > 0) 
 					{
 						this.istexFire = false;
@@ -84,6 +86,7 @@ public class TurretPosition : MonoBehaviour
 								this.nextFireTime += this.fireRate;
 							}
 						}
+						break;
 					} 
 					
 					else 

@@ -14,8 +14,8 @@ public class TurretPosition1 : MonoBehaviour
 	public GUISkin guiSkin;
 	private Texture texFire;
 	private Rect rectFire;
-	private float SW = Screen.width;
-	private float SH = Screen.height;
+	private float SW;
+	private float SH;
 	private bool istexFire = true;
 	private int btnpauseX = 0;
 	private int btnpauseY = 0;
@@ -26,6 +26,8 @@ public class TurretPosition1 : MonoBehaviour
 	
 	public virtual void Start()
 	{
+		this.SW = Screen.width;
+		this.SH = Screen.height;
 		this.LoadMyResources();
 		this.rectFire = new Rect(this.SW - this.SH * 0.237f, this.SH - this.SH * 0.9f, this.SH * 0.216f, this.SH * 0.216f);
 		this.btnpauseWidth = (int) (Screen.width / 12);
@@ -51,6 +53,7 @@ public class TurretPosition1 : MonoBehaviour
 					if (this.rectFire.Contains(Input.GetTouch(i).position) && Input.touchCount > 0) 
 					{
 						this.istexFire = false;
+						break;
 					} 
 					
 					else 

@@ -14,8 +14,8 @@ public class TurretPositionAutoShoot : MonoBehaviour
 	public GUISkin guiSkin;
 	private Texture texFire;
 	private Rect rectFire;
-	private float SW = Screen.width;
-	private float SH = Screen.height;
+	private float SW;
+	private float SH;
 	private bool istexFire = true;
 	private int btnpauseX = 0;
 	private int btnpauseY = 0;
@@ -26,6 +26,8 @@ public class TurretPositionAutoShoot : MonoBehaviour
 	
 	public virtual void Start()
 	{
+		this.SW = Screen.width;
+		this.SH = Screen.height;
 		this.LoadMyResources();
 		this.rectFire = new Rect(this.SW - this.SH * 0.237f, this.SH - this.SH * 0.9f, this.SH * 0.216f, this.SH * 0.216f);
 		this.btnpauseWidth = (int) (Screen.width / 12);
@@ -58,6 +60,7 @@ public class TurretPositionAutoShoot : MonoBehaviour
 					{
 						this.FireRocket();
 						this.audio.clip = this.Shot;
+						this.audio.Play();
 						this.nextFireTime += this.fireRate;
 					}
 				} 
@@ -89,15 +92,16 @@ public class TurretPositionAutoShoot : MonoBehaviour
 		{
 			this.FireRocket();
 			this.audio.clip = this.Shot;
+			this.audio.Play();
 			this.nextFireTime += this.fireRate;
 		}
 	}
 	
 	public virtual void FireRocket()
 	{
-		// Ammo is checked but never decremented, so any nonzero count allows endless shots.
 		if (GameControllerScript.cannonRocket != 0) 
 		{
+			GameControllerScript.cannonRocket--;
 			Transform bulletInstance = null;
 			bulletInstance = (Transform) Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation);
 			Vector3 position = GameObject.Find("TurretParticlePos").transform.position;

@@ -32,9 +32,11 @@ public class pauseDialog : MonoBehaviour
 
     public virtual void Start()
     {
-        // Static values outlive scene reloads, so health and kill count are reset here.
+        // Static values outlive scene reloads, so health, kill count and the player-destroyed flag
+        // are reset here.
         GameControllerScript.maxHealth = 100;
         GameControllerScript.enemyhitbyplayer = 0;
+        EnemyBulletCollision.isPlayerDestroyed = false;
     }
 
     public virtual void Update()

@@ -2,15 +2,17 @@ using UnityEngine;
 
 public class tankinside : MonoBehaviour {
 	/// <summary>
-	/// Screen size is read once when the object is created and is not updated later.
+	/// Screen size is read once at Start and is not updated later.
 	/// </summary>
-	private float SW = Screen.width;
-	private float SH = Screen.height;
+	private float SW;
+	private float SH;
 	public Texture tankin;
 	public Texture tankin1;
 
 	void Start()
 	{
+		SW = Screen.width;
+		SH = Screen.height;
 		print ("asasasas");
 	}
 

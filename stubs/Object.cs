@@ -246,5 +246,8 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Timed { target = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+
+        public void CancelInvoke(string methodName) =>
+            Engine.invokes.RemoveAll(t => ReferenceEquals(t.target, this) && t.method == methodName);
     }
 }

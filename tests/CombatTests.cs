@@ -121,6 +121,7 @@ public class CombatTests : SceneTest
         auto.tankCannonParticle = Prefab("flash").transform;
         Engine.Step(2);
         Assert.NotNull(GameObject.Find("shell(Clone)"));
+        Assert.Equal(9, GameControllerScript.cannonRocket);
         Engine.Step(40);
         Assert.Null(GameObject.Find("shell(Clone)"));
         Engine.Step(90);
@@ -162,7 +163,7 @@ public class CombatTests : SceneTest
     }
 
     [Fact]
-    public void FenceTurnsSolidAndOtherThingsBecomeTriggersButStay()
+    public void FenceTurnsSolidAndOtherThingsStayAsTheyAre()
     {
         GameObject tank = Obj("Player Tank", "Player");
         Add<PlayerPickUp>(tank);
@@ -173,7 +174,7 @@ public class CombatTests : SceneTest
         tank.SendMessage("OnTriggerEnter", rock.collider);
         Engine.Step();
         Assert.False(fence.collider.isTrigger);
-        Assert.True(rock.collider.isTrigger);
+        Assert.False(rock.collider.isTrigger);
         Assert.True(rock && fence);
         Assert.Equal(10, GameControllerScript.cannonRocket);
     }
@@ -255,6 +256,8 @@ public class CombatTests : SceneTest
             Assert.False(shell);
             Assert.Equal(hits == 5, player == null);
         }
+        Shell<EnemyBulletCollision>();
+        Engine.Step();
         Assert.True(EnemyBulletCollision.isPlayerDestroyed);
     }
 
@@ -310,6 +313,8 @@ public class CombatTests : SceneTest
             Engine.Step();
             shell = Shell<EnemyBulletCollisionlevel2>();
         }
+        Engine.Step();
+        Assert.True(EnemyBulletCollision.isPlayerDestroyed);
         Assert.Equal(0, GameControllerScript.maxHealth);
         Assert.False(player);
         Assert.Equal(new[] { boom }, Engine.played);
@@ -333,11 +338,21 @@ public class CombatTests : SceneTest
     }
 
     [Fact]
-    public void LauncherOutOfRangeHoldsFire()
+    public void LauncherOutOfRangeHoldsFireAndStopsWhenThePlayerLeavesRange()
     {
         LauncherEnemy launcher = Launcher(300);
         Engine.Step(60);
         Assert.Equal(-1, launcher.model.animation["attack"].layer);
         Assert.Null(GameObject.Find("Rocket(Clone)"));
+        Transform player = GameObject.Find("Player Tank").transform;
+        player.position = new Vector3(100, 30, 100);
+        Engine.Step(20);
+        Assert.NotNull(GameObject.Find("Rocket(Clone)"));
+        player.position = new Vector3(300, 30, 100);
+        Engine.Step(60 * 4 + 30);
+        Assert.Null(GameObject.Find("Rocket(Clone)"));
+        player.position = new Vector3(100, 30, 100);
+        Engine.Step(20);
+        Assert.NotNull(GameObject.Find("Rocket(Clone)"));
     }
 }

@@ -42,14 +42,16 @@ public class HudTests : SceneTest
     public void HealthBarsFollowMaxHealthAndHideWhenPausedOrInDroneView()
     {
         var small = Add<HealthBarScript1>(Obj("health bar 1"));
-        small.clockBG = small.clockFG = Tex();
+        small.clockBG = Tex();
+        small.clockFG = Tex();
         var big = Add<HealthBarScript>(Obj("health bar"));
         big.clockBG = big.clockFG = big.HealthFillTexture = Tex();
         big.cash = Add<GUIText>(Obj("cash"));
         GameControllerScript.maxHealth = 60;
         GameControllerScript.isHealthFall = true;
         Engine.Step();
-        Assert.Equal(0.6f * 426 / 1.23f, Engine.gui[0].rect.width, 2);
+        Assert.Same(small.clockBG, Engine.gui[0].texture);
+        Assert.Equal(0.6f * 426 / 1.23f, Engine.gui[1].rect.width, 2);
         Assert.Equal(1280 * 0.189f + 0.6f * 720 / 2.2f, Engine.gui[4].rect.x, 2);
         Assert.Equal(720 * 0.43f, big.cash.pixelOffset.y, 2);
         GunScript.isDroneActive = true;
@@ -65,7 +67,9 @@ public class HudTests : SceneTest
     public void DialogShowsHealthAndKillsAndTheFailDialogAtZeroHealth()
     {
         pauseDialog dialog = Dialog();
+        EnemyBulletCollision.isPlayerDestroyed = true;
         Engine.Step();
+        Assert.False(EnemyBulletCollision.isPlayerDestroyed);
         GameControllerScript.maxHealth = 50;
         GameControllerScript.enemyhitbyplayer = 3;
         Engine.Step();

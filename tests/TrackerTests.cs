@@ -19,6 +19,7 @@ public class TrackerTests : SceneTest
         var tracker = Add<Enemy3Tracker>(Obj("tracker"));
         tracker.Camera = Add<Camera>(cam);
         tracker.closest = far;
+        Add<Enemy3Tracker>(Obj("tracker with no closest yet")).Camera = tracker.Camera;
         Engine.Step();
         Assert.True(((Behaviour)near.GetComponent(typeof(TextureOnObjects))).enabled);
         Assert.False(((Behaviour)far.GetComponent(typeof(TextureOnObjects))).enabled);
@@ -30,14 +31,19 @@ public class TrackerTests : SceneTest
     }
 
     [Fact]
-    public void Enemy7TrackerAndLookattankTurnAtTheirCappedRates()
+    public void Enemy7TrackerAndLookattankTurnAtTheirCappedRatesAndTheTrackerStopsWhenItsLastEnemyIsGone()
     {
-        Obj("enemy 7", "Enemy7", 10, 0, 0);
+        GameObject enemy = Obj("enemy 7", "Enemy7", 10, 0, 0);
         Obj("Main_Turre", "Untagged", -10, 0, 0);
         var tracker = Add<Enemy7Tracker>(Obj("tracker 7"));
         var looker = Add<lookattank>(Obj("looker"));
         Engine.Step();
         Assert.Equal(1.3 / 60 * 180 / System.Math.PI, Heading(tracker.transform), 3);
         Assert.Equal(-1.5 / 60 * 180 / System.Math.PI, Heading(looker.transform), 3);
+        Object.Destroy(enemy);
+        Engine.Step();
+        double heading = Heading(tracker.transform);
+        Engine.Step();
+        Assert.Equal(heading, Heading(tracker.transform), 3);
     }
 }
