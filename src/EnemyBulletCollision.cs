@@ -25,7 +25,7 @@ public class EnemyBulletCollision : MonoBehaviour
     /// back to 100 each time a shell spawns.
     /// </summary>
     [NonSerialized]
-    public static int playerPower = 0x64;
+    public static int playerPower = 100;
 
     [NonSerialized]
     public static int countBulletCollision;
@@ -66,7 +66,7 @@ public class EnemyBulletCollision : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        playerPower = 0x64;
+        playerPower = 100;
         countBulletCollision = 0;
         h_count = 0;
         PlayerPrefs.SetInt("pref_Tank_Health", 0);
@@ -88,14 +88,14 @@ public class EnemyBulletCollision : MonoBehaviour
                 print("player is hitted explosion");
                 // Looks the tank up by name rather than using other, so this throws if no object
                 // named "Player Tank" exists.
-                Transform transform = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform.gameObject, 0.9f);
+                Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             else
             {
-                Transform transform2 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform2.gameObject, 0.9f);
+                Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             // Health is checked after the shell is queued for destruction; Destroy is deferred to
@@ -103,13 +103,13 @@ public class EnemyBulletCollision : MonoBehaviour
             if (GameControllerScript.maxHealth <= 0)
             {
                 print(RuntimeServices.op_Addition("maxHealth  =", GameControllerScript.maxHealth));
-                Transform transform3 = (Transform)UnityEngine.Object.Instantiate(smallExplosion1.transform, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                Transform deathEffect = (Transform)UnityEngine.Object.Instantiate(smallExplosion1.transform, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
                 isPlayerDestroyed = true;
                 UnityEngine.Object.Destroy(other.gameObject);
                 // The sound status is read but no sound plays on this path, unlike the tower path.
-                string text = PlayerPrefs.GetString("Sound Status");
+                string soundStatus = PlayerPrefs.GetString("Sound Status");
                 print("destroy prefab generated");
-                UnityEngine.Object.Destroy(transform3.gameObject, 0.2f);
+                UnityEngine.Object.Destroy(deathEffect.gameObject, 0.2f);
                 UnityEngine.Object.Destroy(GameObject.Find("Player Tank"));
                 UnityEngine.Object.Destroy(base.gameObject);
             }
@@ -119,8 +119,8 @@ public class EnemyBulletCollision : MonoBehaviour
         if (other.gameObject.tag == "friend1")
         {
             hitf1++;
-            Transform transform4 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("friend1").transform.position, Quaternion.Euler(0f, 0f, 0f));
-            UnityEngine.Object.Destroy(transform4.gameObject, 0.9f);
+            Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("friend1").transform.position, Quaternion.Euler(0f, 0f, 0f));
+            UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
             UnityEngine.Object.Destroy(base.gameObject);
             // Two shells destroy an allied tank; the flag stays set after the counter resets.
             if (hitf1 >= 2)
@@ -133,8 +133,8 @@ public class EnemyBulletCollision : MonoBehaviour
         if (other.gameObject.tag == "friend2")
         {
             hitf2++;
-            Transform transform5 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("friend2").transform.position, Quaternion.Euler(0f, 0f, 0f));
-            UnityEngine.Object.Destroy(transform5.gameObject, 0.9f);
+            Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("friend2").transform.position, Quaternion.Euler(0f, 0f, 0f));
+            UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
             UnityEngine.Object.Destroy(base.gameObject);
             if (hitf2 >= 2)
             {
@@ -150,33 +150,33 @@ public class EnemyBulletCollision : MonoBehaviour
         {
             countBulletCollision++;
             GameControllerScript.isHealthFall = true;
-            Transform transform6;
+            Transform explosion;
             // Incremented just above from 0, so this branch always runs and resets the counter to
             // 0.
             if (countBulletCollision == 1)
             {
                 countBulletCollision = 0;
-                transform6 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform6.gameObject, 0.9f);
+                explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             else
             {
-                transform6 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform6.gameObject, 0.9f);
+                explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             if (GameControllerScript.maxHealth <= 0)
             {
                 isPlayerDestroyed = true;
                 UnityEngine.Object.Destroy(other.gameObject);
-                string text2 = PlayerPrefs.GetString("Sound Status");
+                string soundStatus = PlayerPrefs.GetString("Sound Status");
                 // Sound plays when the stored status is "False" or not set at all.
-                if (text2 == "False" || text2 == string.Empty)
+                if (soundStatus == "False" || soundStatus == string.Empty)
                 {
                     AudioSource.PlayClipAtPoint(explosionSound, base.transform.position);
                 }
-                UnityEngine.Object.Destroy(transform6.gameObject, 1f);
+                UnityEngine.Object.Destroy(explosion.gameObject, 1f);
                 UnityEngine.Object.Destroy(GameObject.Find("Player Tank"));
                 UnityEngine.Object.Destroy(base.gameObject);
             }
@@ -186,14 +186,14 @@ public class EnemyBulletCollision : MonoBehaviour
         if (other.gameObject.tag == "terrain")
         {
             // Ground and fence explosions spawn at the shell itself, not at a tank.
-            Transform transform9 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, base.transform.position, base.transform.rotation);
-            UnityEngine.Object.Destroy(transform9.gameObject, 0.9f);
+            Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, base.transform.position, base.transform.rotation);
+            UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
             UnityEngine.Object.Destroy(base.gameObject);
         }
         if (other.gameObject.tag == "Fench")
         {
-            Transform transform10 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, base.transform.position, base.transform.rotation);
-            UnityEngine.Object.Destroy(transform10.gameObject, 0.9f);
+            Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, base.transform.position, base.transform.rotation);
+            UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
             UnityEngine.Object.Destroy(base.gameObject);
         }
     }

@@ -20,14 +20,14 @@ public class EnemyBulletCollisionlevel2 : MonoBehaviour
     public float timeOut = 3f;
 
     [NonSerialized]
-    public static int playerPower = 0x64;
+    public static int playerPower = 100;
 
     [NonSerialized]
     public static int countBulletCollision;
 
     public virtual void Start()
     {
-        playerPower = 0x64;
+        playerPower = 100;
         countBulletCollision = 0;
     }
 
@@ -49,30 +49,30 @@ public class EnemyBulletCollisionlevel2 : MonoBehaviour
             {
                 countBulletCollision = 0;
                 GameControllerScript.maxHealth += -20;
-                Transform transform = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform.gameObject, 0.9f);
+                Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             else
             {
-                Transform transform2 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform2.gameObject, 0.9f);
+                Transform explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             if (GameControllerScript.maxHealth <= 0)
             {
                 // Two effects are spawned on death: smallExplosion1 at the tank, which is never
                 // destroyed here, and dieEffectsPrefab at the shell, removed after 1 second.
-                Transform transform3 = (Transform)UnityEngine.Object.Instantiate(smallExplosion1.transform, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                Transform deathEffect = (Transform)UnityEngine.Object.Instantiate(smallExplosion1.transform, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
                 EnemyBulletCollision.isPlayerDestroyed = true;
                 UnityEngine.Object.Destroy(other.gameObject);
-                string text = PlayerPrefs.GetString("Sound Status");
-                if (text == "False" || text == string.Empty)
+                string soundStatus = PlayerPrefs.GetString("Sound Status");
+                if (soundStatus == "False" || soundStatus == string.Empty)
                 {
                     AudioSource.PlayClipAtPoint(explosionSound, base.transform.position);
                 }
-                Transform transform4 = (Transform)UnityEngine.Object.Instantiate(dieEffectsPrefab, base.transform.position, base.transform.rotation);
-                UnityEngine.Object.Destroy(transform4.gameObject, 1f);
+                Transform dieEffect = (Transform)UnityEngine.Object.Instantiate(dieEffectsPrefab, base.transform.position, base.transform.rotation);
+                UnityEngine.Object.Destroy(dieEffect.gameObject, 1f);
                 UnityEngine.Object.Destroy(GameObject.Find("Player Tank"));
                 UnityEngine.Object.Destroy(base.gameObject);
             }
@@ -83,30 +83,30 @@ public class EnemyBulletCollisionlevel2 : MonoBehaviour
         {
             countBulletCollision++;
             GameControllerScript.isHealthFall = true;
-            Transform transform6;
+            Transform explosion;
             if (countBulletCollision == 1)
             {
                 countBulletCollision = 0;
-                transform6 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform6.gameObject, 0.9f);
+                explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             else
             {
-                transform6 = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
-                UnityEngine.Object.Destroy(transform6.gameObject, 0.9f);
+                explosion = (Transform)UnityEngine.Object.Instantiate(smallExplosion, GameObject.Find("Player Tank").transform.position, Quaternion.Euler(0f, 0f, 0f));
+                UnityEngine.Object.Destroy(explosion.gameObject, 0.9f);
                 UnityEngine.Object.Destroy(base.gameObject);
             }
             if (GameControllerScript.maxHealth <= 0)
             {
                 EnemyBulletCollision.isPlayerDestroyed = true;
                 UnityEngine.Object.Destroy(other.gameObject);
-                string text2 = PlayerPrefs.GetString("Sound Status");
-                if (text2 == "False" || text2 == string.Empty)
+                string soundStatus = PlayerPrefs.GetString("Sound Status");
+                if (soundStatus == "False" || soundStatus == string.Empty)
                 {
                     AudioSource.PlayClipAtPoint(explosionSound, base.transform.position);
                 }
-                UnityEngine.Object.Destroy(transform6.gameObject, 1f);
+                UnityEngine.Object.Destroy(explosion.gameObject, 1f);
                 UnityEngine.Object.Destroy(GameObject.Find("Player Tank"));
                 UnityEngine.Object.Destroy(base.gameObject);
             }
