@@ -74,15 +74,15 @@ public class Joystickforturret : MonoBehaviour
         // The transform's viewport position (0 to 1) is turned into pixels. For example, x 0.8 on
         // a 1280-wide screen adds 1024.
         defaultRect = gui.pixelInset;
-        defaultRect.x += transform.position.x * (float)Screen.width;
-        defaultRect.y += transform.position.y * (float)Screen.height;
+        defaultRect.x += transform.position.x * Screen.width;
+        defaultRect.y += transform.position.y * Screen.height;
         // The position is now held in defaultRect. Zeroing x and y keeps it from being applied
         // twice.
         transform.position = new Vector3(0, 0, transform.position.z);
         if (touchPad)
         {
             // Without a texture, touchZone keeps the value set in the Inspector.
-            if ((bool)gui.texture)
+            if (gui.texture)
             {
                 touchZone = defaultRect;
             }
@@ -125,9 +125,7 @@ public class Joystickforturret : MonoBehaviour
         if (touchPad)
         {
             Color color = gui.color;
-            float a;
-            Color color2;
-            gui.color = (color2 = new Color(color.r, color.g, color.b, a = 0f));
+            gui.color = new Color(color.r, color.g, color.b, 0f);
         }
     }
 
@@ -185,29 +183,27 @@ public class Joystickforturret : MonoBehaviour
             {
                 Touch touch = Input.GetTouch(i);
                 // Shifts the inset so the finger lands at guiTouchOffset inside the texture.
-                Vector2 vector = touch.position - guiTouchOffset;
-                bool flag = false;
+                Vector2 guiTouchPos = touch.position - guiTouchOffset;
+                bool inZone = false;
                 if (touchPad)
                 {
                     if (touchZone.Contains(touch.position))
                     {
-                        flag = true;
+                        inZone = true;
                     }
                 }
                 else if (gui.HitTest(touch.position))
                 {
-                    flag = true;
+                    inZone = true;
                 }
                 // Any finger that hits the zone and is not the latched one takes over, even while
                 // another finger is held.
-                if (flag && (lastFingerId == -1 || lastFingerId != touch.fingerId))
+                if (inZone && (lastFingerId == -1 || lastFingerId != touch.fingerId))
                 {
                     if (touchPad)
                     {
-                        float a;
                         Color color = gui.color;
-                        Color color2;
-                        gui.color = (color2 = new Color(color.r, color.g, color.b, a = 0f));
+                        gui.color = new Color(color.r, color.g, color.b, 0f);
                         lastFingerId = touch.fingerId;
                         fingerDownPos = touch.position;
                         fingerDownTime = Time.time;
@@ -222,17 +218,13 @@ public class Joystickforturret : MonoBehaviour
                         tapCount = 1;
                         tapTimeWindow = tapTimeDelta;
                     }
-                    int num = 0;
                     // Lets other joysticks drop this finger if they hold it.
-                    Joystickforturret[] array = joysticks;
-                    int num2 = array.Length;
-                    while (num < num2)
+                    foreach (Joystickforturret joystick in joysticks)
                     {
-                        if (array[num] != this)
+                        if (joystick != this)
                         {
-                            array[num].LatchedFinger(touch.fingerId);
+                            joystick.LatchedFinger(touch.fingerId);
                         }
-                        num++;
                     }
                 }
                 // Only the latched finger moves the control.
@@ -267,10 +259,10 @@ public class Joystickforturret : MonoBehaviour
                 {
                     // Rect is a struct, so each changed copy must be written back to pixelInset.
                     Rect pixelInset = gui.pixelInset;
-                    pixelInset.x = Mathf.Clamp(vector.x, guiBoundary.min.x, guiBoundary.max.x);
+                    pixelInset.x = Mathf.Clamp(guiTouchPos.x, guiBoundary.min.x, guiBoundary.max.x);
                     gui.pixelInset = pixelInset;
                     pixelInset = gui.pixelInset;
-                    pixelInset.y = Mathf.Clamp(vector.y, guiBoundary.min.y, guiBoundary.max.y);
+                    pixelInset.y = Mathf.Clamp(guiTouchPos.y, guiBoundary.min.y, guiBoundary.max.y);
                     gui.pixelInset = pixelInset;
                 }
                 // A finger that lifts or is cancelled releases the control in the same frame.
@@ -287,25 +279,25 @@ public class Joystickforturret : MonoBehaviour
             position.x = (gui.pixelInset.x + guiTouchOffset.x - guiCenter.x) / guiTouchOffset.x;
             position.y = (gui.pixelInset.y + guiTouchOffset.y - guiCenter.y) / guiTouchOffset.y;
         }
-        float num3 = Mathf.Abs(position.x);
-        float num4 = Mathf.Abs(position.y);
+        float absoluteX = Mathf.Abs(position.x);
+        float absoluteY = Mathf.Abs(position.y);
         // Example: with deadZone 0.2 and normalize on, 0.6 becomes (0.6 - 0.2) / 0.8 = 0.5.
         // deadZone must stay below 1 here, or the divide can be by zero.
-        if (num3 < deadZone.x)
+        if (absoluteX < deadZone.x)
         {
             position.x = 0f;
         }
         else if (normalize)
         {
-            position.x = Mathf.Sign(position.x) * (num3 - deadZone.x) / (1f - deadZone.x);
+            position.x = Mathf.Sign(position.x) * (absoluteX - deadZone.x) / (1f - deadZone.x);
         }
-        if (num4 < deadZone.y)
+        if (absoluteY < deadZone.y)
         {
             position.y = 0f;
         }
         else if (normalize)
         {
-            position.y = Mathf.Sign(position.y) * (num4 - deadZone.y) / (1f - deadZone.y);
+            position.y = Mathf.Sign(position.y) * (absoluteY - deadZone.y) / (1f - deadZone.y);
         }
     }
 }
