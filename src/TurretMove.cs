@@ -16,16 +16,16 @@ public class TurretMove : MonoBehaviour
 			print("finger down");
 			// Keyboard axis wins when nonzero; otherwise joystick input, scaled by 1.2 degrees per
 			// fixed step.
-			float num = Input.GetAxis("Horizontal") == 0 ? this.joyStickInput(this.rotateJoystick) : Input.GetAxis("Horizontal");
-			this.playerTurret.transform.Rotate(0, num * 1.2f, 0);
+			float turn = Input.GetAxis("Horizontal") == 0 ? this.joyStickInput(this.rotateJoystick) : Input.GetAxis("Horizontal");
+			this.playerTurret.transform.Rotate(0, turn * 1.2f, 0);
 		}
 	}
 	
 	public virtual float joyStickInput(Joystickforturret joystick)
 	{
-		Vector2 vector = new Vector2(Mathf.Abs(joystick.position.x), Mathf.Abs(joystick.position.y));
-		int num = joystick.position.x <= 0 ? -1 : 1;
-		int num2 = joystick.position.y <= 0 ? -1 : 1;
-		return vector.x <= vector.y ? vector.y * num2 : vector.x * num;
+		Vector2 absolute = new Vector2(Mathf.Abs(joystick.position.x), Mathf.Abs(joystick.position.y));
+		int signX = joystick.position.x <= 0 ? -1 : 1;
+		int signY = joystick.position.y <= 0 ? -1 : 1;
+		return absolute.x <= absolute.y ? absolute.y * signY : absolute.x * signX;
 	}
 }

@@ -35,23 +35,21 @@ public class TurretPosition : MonoBehaviour
 		// The hit area's y is 0.1·SH from the bottom in touch coordinates, which matches the
 		// button drawn at 0.7·SH from the top in GUI coordinates, since GUI y grows downward.
 		this.rectFire = new Rect(this.SW - this.SH * 0.237f, this.SH - this.SH * 0.9f, this.SH * 0.216f, this.SH * 0.216f);
-		this.btnpauseWidth = (int) (Screen.width / 12);
+		this.btnpauseWidth = Screen.width / 12;
 		this.btnpauseHeight = this.btnpauseWidth;
-		this.btnpauseX = (int) ((Screen.width - this.btnpauseWidth) - this.btnpauseWidth / 2);
-		this.btnpauseY = (int) (Screen.height / 2 - this.btnpauseHeight / 2);
+		this.btnpauseX = Screen.width - this.btnpauseWidth - this.btnpauseWidth / 2;
+		this.btnpauseY = Screen.height / 2 - this.btnpauseHeight / 2;
 		this.btnFireSize = (int) (Screen.height * 0.18f);
-		this.btnPosition = (int) (Screen.width - this.btnFireSize);
+		this.btnPosition = Screen.width - this.btnFireSize;
 	}
 	
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.depth = 20;
-		GUISkin skin = this.guiSkin;
-		skin.customStyles[1].fontSize = Screen.height / 45;
+		this.guiSkin.customStyles[1].fontSize = Screen.height / 45;
 		// Fires only when the game is unpaused, the player is alive, the game is not over, and the
 		// level-complete menu is hidden.
-		if (!GameControllerScript.isPause && !EnemyBulletCollision.isPlayerDestroyed && !GameControllerScript.gameOver && GameControllerScript.showlevelcompletemenu != flag) 
+		if (!GameControllerScript.isPause && !EnemyBulletCollision.isPlayerDestroyed && !GameControllerScript.gameOver && !GameControllerScript.showlevelcompletemenu) 
 		{
 			if (Application.platform != RuntimePlatform.WindowsEditor) 
 			{
@@ -154,8 +152,7 @@ public class TurretPosition : MonoBehaviour
 		if (GameControllerScript.cannonRocket != 0) 
 		{
 			GameControllerScript.cannonRocket--;
-			Transform bulletInstance = null;
-			bulletInstance = (Transform) Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation);
+			Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation);
 			Vector3 position = GameObject.Find("TurretParticlePos").transform.position;
 			Quaternion rotation = GameObject.Find("TurretParticlePos").transform.rotation;
 			Transform particle = (Transform) Object.Instantiate(this.tankCannonParticle, position, rotation);

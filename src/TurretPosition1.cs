@@ -30,18 +30,17 @@ public class TurretPosition1 : MonoBehaviour
 		this.SH = Screen.height;
 		this.LoadMyResources();
 		this.rectFire = new Rect(this.SW - this.SH * 0.237f, this.SH - this.SH * 0.9f, this.SH * 0.216f, this.SH * 0.216f);
-		this.btnpauseWidth = (int) (Screen.width / 12);
+		this.btnpauseWidth = Screen.width / 12;
 		this.btnpauseHeight = this.btnpauseWidth;
-		this.btnpauseX = (int) ((Screen.width - this.btnpauseWidth) - this.btnpauseWidth / 2);
-		this.btnpauseY = (int) (Screen.height / 2 - this.btnpauseHeight / 2);
+		this.btnpauseX = Screen.width - this.btnpauseWidth - this.btnpauseWidth / 2;
+		this.btnpauseY = Screen.height / 2 - this.btnpauseHeight / 2;
 		this.btnFireSize = (int) (Screen.height * 0.18f);
-		this.btnPosition = (int) (Screen.width - this.btnFireSize);
+		this.btnPosition = Screen.width - this.btnFireSize;
 	}
 	
 	public virtual void OnGUI()
 	{
-		GUISkin skin = this.guiSkin;
-		skin.customStyles[1].fontSize = Screen.height / 45;
+		this.guiSkin.customStyles[1].fontSize = Screen.height / 45;
 		// Unlike TurretPosition, this has no level-complete check, so the button and count show
 		// over that menu.
 		if (!GameControllerScript.isPause && !EnemyBulletCollision.isPlayerDestroyed && !GameControllerScript.gameOver) 
@@ -83,7 +82,7 @@ public class TurretPosition1 : MonoBehaviour
 			}
 			
 			// Concatenating with an empty string turns the int ammo count into label text.
-			GUI.Label(new Rect(this.SW - this.SH * 0.1f, this.SH * 0.85f, this.SH * 0.1f, this.SH * 0.1f), string.Empty + GameControllerScript.cannonRocket, skin.customStyles[1]);
+			GUI.Label(new Rect(this.SW - this.SH * 0.1f, this.SH * 0.85f, this.SH * 0.1f, this.SH * 0.1f), string.Empty + GameControllerScript.cannonRocket, this.guiSkin.customStyles[1]);
 		}
 	}
 	

@@ -30,18 +30,17 @@ public class TurretPositionAutoShoot : MonoBehaviour
 		this.SH = Screen.height;
 		this.LoadMyResources();
 		this.rectFire = new Rect(this.SW - this.SH * 0.237f, this.SH - this.SH * 0.9f, this.SH * 0.216f, this.SH * 0.216f);
-		this.btnpauseWidth = (int) (Screen.width / 12);
+		this.btnpauseWidth = Screen.width / 12;
 		this.btnpauseHeight = this.btnpauseWidth;
-		this.btnpauseX = (int) ((Screen.width - this.btnpauseWidth) - this.btnpauseWidth / 2);
-		this.btnpauseY = (int) (Screen.height / 2 - this.btnpauseHeight / 2);
+		this.btnpauseX = Screen.width - this.btnpauseWidth - this.btnpauseWidth / 2;
+		this.btnpauseY = Screen.height / 2 - this.btnpauseHeight / 2;
 		this.btnFireSize = (int) (Screen.height * 0.18f);
-		this.btnPosition = (int) (Screen.width - this.btnFireSize);
+		this.btnPosition = Screen.width - this.btnFireSize;
 	}
 	
 	public virtual void OnGUI()
 	{
-		GUISkin skin = this.guiSkin;
-		skin.customStyles[1].fontSize = Screen.height / 45;
+		this.guiSkin.customStyles[1].fontSize = Screen.height / 45;
 		if (!GameControllerScript.isPause && !EnemyBulletCollision.isPlayerDestroyed && !GameControllerScript.gameOver) 
 		{
 			// Each touch runs the same cooldown loop, so the touch count adds no extra shots
@@ -102,8 +101,7 @@ public class TurretPositionAutoShoot : MonoBehaviour
 		if (GameControllerScript.cannonRocket != 0) 
 		{
 			GameControllerScript.cannonRocket--;
-			Transform bulletInstance = null;
-			bulletInstance = (Transform) Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation);
+			Transform bulletInstance = (Transform) Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation);
 			Vector3 position = GameObject.Find("TurretParticlePos").transform.position;
 			Quaternion rotation = GameObject.Find("TurretParticlePos").transform.rotation;
 			Transform particle = (Transform) Object.Instantiate(this.tankCannonParticle, position, rotation);

@@ -32,7 +32,7 @@ public class fpsturret : MonoBehaviour
     public virtual void OnEndGame()
     {
         moveTouchPad.Disable();
-        if ((bool)rotateTouchPad)
+        if (rotateTouchPad)
         {
             rotateTouchPad.Disable();
         }
@@ -47,42 +47,42 @@ public class fpsturret : MonoBehaviour
         {
             return;
         }
-        if (!GameControllerScript.isPause && !(maxFuel <= 0f))
+        if (!GameControllerScript.isPause && maxFuel > 0f)
         {
-            float num;
-            float num2;
+            float drive;
+            float turn;
             // The editor uses the Horizontal axis and burns no fuel.
             if (Application.platform != RuntimePlatform.WindowsEditor)
             {
                 isFuelStart = true;
-                num = moveSpeed * moveTouchPad.position.y * Time.deltaTime;
-                if (num != 0f)
+                drive = moveSpeed * moveTouchPad.position.y * Time.deltaTime;
+                if (drive != 0f)
                 {
                     // Burns 0.01 per frame while there is any forward input, so the rate depends
                     // on frame rate. 100 fuel lasts 10000 such frames, about 167 s at 60 fps.
                     maxFuel -= 0.01f;
                 }
-                num2 = turnSpeed * moveTouchPad.position.x * Time.deltaTime;
-                GameObject.Find("TankTurret").transform.Rotate(0f, num2 * 0.3f, 0f);
+                turn = turnSpeed * moveTouchPad.position.x * Time.deltaTime;
+                GameObject.Find("TankTurret").transform.Rotate(0f, turn * 0.3f, 0f);
             }
             else
             {
                 isFuelStart = true;
-                num2 = turnSpeed * Input.GetAxis("Horizontal") * Time.deltaTime;
-                GameObject.Find("TankTurret").transform.Rotate(0f, num2 * 0.3f, 0f);
+                turn = turnSpeed * Input.GetAxis("Horizontal") * Time.deltaTime;
+                GameObject.Find("TankTurret").transform.Rotate(0f, turn * 0.3f, 0f);
             }
         }
         // Below 2 fuel, the deadline is set once, 5 s from now.
-        if (!(maxFuel >= 2f) && !isFuelEnd)
+        if (maxFuel < 2f && !isFuelEnd)
         {
             gameOverTime = (int)(Time.time + 5f);
             isFuelEnd = true;
         }
-        if (!(maxFuel > 0f))
+        if (maxFuel <= 0f)
         {
             // The tank only explodes after fuel reaches 0 and the deadline has passed. The flag
             // stops a second explosion.
-            if (!(Time.time <= gameOverTime) && !EnemyBulletCollision.isPlayerDestroyed)
+            if (Time.time > gameOverTime && !EnemyBulletCollision.isPlayerDestroyed)
             {
                 Vector3 position = GameObject.Find("Player Tank").transform.position;
                 Destroy(GameObject.Find("Player Tank"));
