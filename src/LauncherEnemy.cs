@@ -32,14 +32,14 @@ public class LauncherEnemy : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		Vector3 vector = this.player.position - this.transform.position;
+		Vector3 toPlayer = this.player.position - this.transform.position;
 		// Scaling the direction by 2 does not change the look rotation; only direction matters.
-		Quaternion quaternion = Quaternion.LookRotation(vector * 2f);
+		Quaternion rotation = Quaternion.LookRotation(toPlayer * 2f);
 		// Zeroing x and z of the quaternion without renormalising leaves a yaw-only rotation for
 		// Unity to normalise, so the launcher never pitches or rolls.
-		quaternion.x = 0;
-		quaternion.z = 0;
-		this.transform.rotation = quaternion;
+		rotation.x = 0;
+		rotation.z = 0;
+		this.transform.rotation = rotation;
 		
 		// Outside range the attack clip drops to layer -1, below default-layer clips; inside range
 		// Attack and the full rigidbody freeze run every frame.
@@ -118,16 +118,16 @@ public class LauncherEnemy : MonoBehaviour
 					{
 						// Random upward force between 300 and 309 (the upper bound is exclusive
 						// for ints) varies the arc slightly; 2500 pushes forward in local space.
-						int num = Random.Range(300, 310);
-						this.prefebRL.rigidbody.AddForce(this.transform.TransformDirection(new Vector3(8, num, 2500)));
+						int upwardForce = Random.Range(300, 310);
+						this.prefebRL.rigidbody.AddForce(this.transform.TransformDirection(new Vector3(8, upwardForce, 2500)));
 						this.model.animation[this.attackAnim.name].layer = 2;
 						this.model.animation.Play(this.attackAnim.name);
-						Vector3 vector = GameObject.Find("Player Tank").transform.position - this.transform.position;
-						RaycastHit raycastHit = default(RaycastHit);
-						if (Physics.Raycast(this.transform.position, vector, out raycastHit) && raycastHit.collider.tag == "Hit") 
+						Vector3 toPlayer = GameObject.Find("Player Tank").transform.position - this.transform.position;
+						RaycastHit raycastHit;
+						if (Physics.Raycast(this.transform.position, toPlayer, out raycastHit) && raycastHit.collider.tag == "Hit") 
 						{
-							Vector3 vector2 = raycastHit.point - this.transform.position;
-							Vector3 reflection = Vector3.Reflect(vector2, raycastHit.normal);
+							Vector3 toHit = raycastHit.point - this.transform.position;
+							Vector3 reflection = Vector3.Reflect(toHit, raycastHit.normal);
 							Debug.DrawLine(this.transform.position, raycastHit.point, Color.red);
 							Debug.DrawRay(raycastHit.point, reflection, Color.green);
 						}

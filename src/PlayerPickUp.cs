@@ -11,8 +11,7 @@ public class PlayerPickUp : MonoBehaviour
 		{
 			// Adding 100 minus the current value sets the value to exactly 100, e.g. 35 + 65 =
 			// 100.
-			float num = 100 - FirstPersonControl.maxFuel;
-			FirstPersonControl.maxFuel += num;
+			FirstPersonControl.maxFuel += 100 - FirstPersonControl.maxFuel;
 			Object.Destroy(other.gameObject);
 		}
 		
@@ -25,8 +24,7 @@ public class PlayerPickUp : MonoBehaviour
 		
 		if (other.gameObject.tag == "PowerPickup") 
 		{
-			int num2 = 100 - GameControllerScript.maxHealth;
-			GameControllerScript.maxHealth += num2;
+			GameControllerScript.maxHealth += 100 - GameControllerScript.maxHealth;
 			Object.Destroy(other.gameObject);
 		}
 		

@@ -15,15 +15,12 @@ public class lookattank : MonoBehaviour
     {
         // The turret is found by name every frame. Update throws if no object has this name.
         thetank = GameObject.Find("Main_Turre");
-        Vector3 position = thetank.transform.position;
-        Vector3 position2 = transform.position;
-        Vector3 vector = position - position2;
-        Vector3 forward = transform.forward;
+        Vector3 targetDir = thetank.transform.position - transform.position;
         // Turns at most 1.5 radians per second toward the turret. The ray shows only in the
         // editor.
-        float num = 1.5f * Time.deltaTime;
-        Vector3 vector2 = Vector3.RotateTowards(forward, vector, num, 0f);
-        Debug.DrawRay(transform.position, vector2, Color.red);
-        transform.rotation = Quaternion.LookRotation(vector2);
+        float step = 1.5f * Time.deltaTime;
+        Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 0f);
+        Debug.DrawRay(transform.position, newDir, Color.red);
+        transform.rotation = Quaternion.LookRotation(newDir);
     }
 }

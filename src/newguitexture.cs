@@ -5,11 +5,10 @@ public class newguitexture : MonoBehaviour {
 
 	void Start () {
 		gui = (GUITexture)GetComponent(typeof(GUITexture));
-		int num = 100;
 
 		Vector3 tempVector3 = gui.transform.position;
 		// Only depth is changed, so the texture keeps its screen x and y.
-		tempVector3.z = num;
+		tempVector3.z = 100;
 		gui.transform.position = tempVector3;
 	}
 
